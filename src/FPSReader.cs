@@ -91,6 +91,8 @@ public class FPSReader : MonoBehaviour
         }
         else if (FPS >= 11 && FPS <= 15)
         {
+            Debug.Log("FPS (11-15)");
+
         }
         else if (FPS >= 16 && FPS <= 20)
         {

@@ -46,6 +46,7 @@ public class ScriptTests
 
     [Theory]
     [InlineData(48f, "FPS (46-50)")]
+    [InlineData(13f, "FPS (11-15)")]
     public void FpsReaderLogsTheTenSecondAverageOnceAcrossTwoReaders(float fps, string range)
     {
         new GameObject("reader").AddComponent<FPSReader>();
