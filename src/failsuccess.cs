@@ -20,7 +20,8 @@ public class failsuccess : MonoBehaviour
     private void OnCollisionEnter(Collision col)
     {
         Debug.Log("collision is " + col.gameObject.name);
-        if (col.gameObject.tag == "damage")
+        // i is 1 until the first flash, so a touch while flashing neither saves the flash materials nor starts a second chain.
+        if (col.gameObject.tag == "damage" && i == 1)
         {
 
             Debug.Log("Player is dead!!!!!!!!!");
