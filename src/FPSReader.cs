@@ -40,7 +40,7 @@ public class FPSReader : MonoBehaviour
         // Moves a tenth of the way toward each new frame time, so single spikes barely shift fps.
         // From 0.020 s, a 0.050 s frame gives 0.023 s, about 43 fps.
         deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
-        fps = (1.0f / deltaTime);
+        fps = 1.0f / deltaTime;
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ public class FPSReader : MonoBehaviour
                 TotFps += FPSec[a];
             }
             // Samples summing to 583 give 58.3, rounded to 58 and logged as 56-60.
-            AvgFPS = (Mathf.RoundToInt(TotFps / 10));
+            AvgFPS = Mathf.RoundToInt(TotFps / 10);
             SecCount = 1;
             GetRange(AvgFPS);
             TotFps = 0;
@@ -66,7 +66,7 @@ public class FPSReader : MonoBehaviour
         {
             if(a == SecCount-1)
             {
-                FPSec[a] = (Mathf.Round(fps));
+                FPSec[a] = Mathf.Round(fps);
             }
         }
         SecCount++;

@@ -10,7 +10,7 @@ public class playercar : MonoBehaviour {
 
     private int cardirection;
     public MeshRenderer[] allparts;
-    public UnityEngine.Material[] damagecolor;
+    public Material[] damagecolor;
 
     public GameObject fire;
 
